@@ -28,7 +28,7 @@ void Update ()
 	 public void Menuscene ()
 	{
 		GetComponent<GAMEStates> ().resetvalue ();
-		Application.LoadLevel("MenuScene");
+		Application.LoadLevel("ManuScene");
 	}
 
 	public void Next ()
