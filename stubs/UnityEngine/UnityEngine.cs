@@ -359,9 +359,9 @@ namespace UnityEngine
 				else if (r.frame < frameCount && r.due <= now) Step(r);
 			Each("LateUpdate");
 			key = KeyCode.None;
-			if (pendingLevel >= 0) Load();
 			foreach (var d in doomed.ToArray())
 				if (d.due <= now) { doomed.Remove(d); Kill(d.obj); }
+			if (pendingLevel >= 0) Load();
 		}
 
 		static void Hit(GameObject g, Collider other, bool trigger)
