@@ -150,7 +150,6 @@ namespace UnityEngine
 			set { parentTransform?.children.Remove(this); parentTransform = value; value?.children.Add(this); }
 		}
 
-		public void SetParent(Transform p) { parent = p; }
 		public Transform FindChild(string name) { return children.FirstOrDefault(c => c.gameObject.name == name); }
 		public void DetachChildren() { foreach (var c in children.ToArray()) c.parent = null; }
 
