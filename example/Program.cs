@@ -99,7 +99,7 @@ public static class Program
 	}
 
 	/// <summary>Sets a private [SerializeField] field, as a scene would.</summary>
-	static void Set(object script, string field, object value)
+	public static void Set(object script, string field, object value)
 	{
 		script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, value);
 	}

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
@@ -373,7 +372,7 @@ public class GameTests
 		Time.timeScale = 0;
 		var destructor = Inactive<TimedObjectDestructor>("Parent");
 		new GameObject("Child").transform.parent = destructor.transform;
-		typeof(TimedObjectDestructor).GetField("m_DetachChildren", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(destructor, true);
+		Program.Set(destructor, "m_DetachChildren", true);
 		destructor.gameObject.SetActive(true);
 		Play("wait 120");
 		Assert.True(Shown("Parent"));
