@@ -163,7 +163,7 @@ namespace UnityEngine
 		public void LookAt(Transform target)
 		{
 			var d = target.position - position;
-			rotation = Quaternion.Euler(MathF.Atan2(-d.y, MathF.Sqrt(d.x * d.x + d.z * d.z)) * 180 / MathF.PI, MathF.Atan2(d.x, d.z) * 180 / MathF.PI, 0);
+			rotation = Quaternion.Euler(Quaternion.Degrees(MathF.Atan2(-d.y, MathF.Sqrt(d.x * d.x + d.z * d.z))), Quaternion.Degrees(MathF.Atan2(d.x, d.z)), 0);
 		}
 	}
 
@@ -220,7 +220,7 @@ namespace UnityEngine
 			}
 		}
 
-		static float Degrees(float radians) { return (radians * 180 / MathF.PI + 360) % 360; }
+		internal static float Degrees(float radians) { return (radians * 180 / MathF.PI + 360) % 360; }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
