@@ -128,8 +128,9 @@ public class GAMEStates : MonoBehaviour {
 		}
 	public void resetvalue()
 	{
-		// Clears the static flag so the next scene starts unfrozen.
+		// Clears the static flag and unmutes, so the next scene starts unfrozen and with sound.
 		ispauseActive=false;
+		AudioListener.volume=1;
 		loading.SetActive (true);
 	}
 }

@@ -127,6 +127,7 @@ public class GameTests
 			GameObject.Find("Game").SendMessage(button);
 			Assert.True(Shown("loading"));
 			Assert.False(GAMEStates.ispauseActive);
+			Assert.Equal(1, AudioListener.volume);
 			Host.Frame();
 			Assert.Equal(scene, Application.loadedLevelName);
 			Assert.False(Shown("pause"));
