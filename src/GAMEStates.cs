@@ -7,39 +7,39 @@ using UnityEngine;
 public class GAMEStates : MonoBehaviour {
 	public GameObject failed,pause, complete,butttons,btn,loading;
 	public static bool ispauseActive;
-	bool isfail,iscom;
+	bool isfail,iscomplete;
 	/// <summary>
 	/// Zero means no outcome is pending. isfailed and isfinish set it to 1, and Update counts
 	/// frames, showing the result panel on frame 30.
 	/// </summary>
-	int counter1;
+	int resultFrames;
 	/// <summary>
-	/// ab is 1 until an interstitial has shown, then 2, so each scene instance shows at most one
-	/// ad.
+	/// adStage is 1 until an interstitial has shown, then 2, so each scene instance shows at most
+	/// one ad.
 	/// </summary>
-	AdmobMIRETRA_Interstitial interstitialobj;int ab;
+	AdmobMIRETRA_Interstitial interstitialobj;int adStage;
 	// Use this for initialization
 	void Start () {
-		counter1 = 0;
+		resultFrames = 0;
 		if(GameObject.Find("AdmobMIRETRAInterstitialObject")!=null)
 		{
 		interstitialobj=GameObject.Find("AdmobMIRETRAInterstitialObject").GetComponent<AdmobMIRETRA_Interstitial>();
 		}
-		ab = 1;
+		adStage = 1;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
-		if (counter1 >0) {
-						counter1++;
-						if(counter1==30){
-							counter1=0;
+		if (resultFrames >0) {
+						resultFrames++;
+						if(resultFrames==30){
+							resultFrames=0;
                             
 							ispauseActive=true;
 							if(isfail)
 							{failed.SetActive(true);}
-							if(iscom)
+							if(iscomplete)
 							{complete.SetActive(true);}
 
 						          }
@@ -65,18 +65,18 @@ public class GAMEStates : MonoBehaviour {
 
 			
 	}
-	public void ispause(bool a)
+	public void ispause(bool paused)
 	{
-		if(a)
+		if(paused)
 		{butttons.SetActive(false);
 				btn.SetActive(false);
 
 		pause.SetActive(true);
             ispauseActive = true;
-         if (ab == 1 && interstitialobj != null)
+         if (adStage == 1 && interstitialobj != null)
          {
              interstitialobj.showInterstitial();
-             ab = 2;
+             adStage = 2;
          }
       }
 		else
@@ -88,22 +88,22 @@ public class GAMEStates : MonoBehaviour {
 			}
 	}
 	public void isfailed()
-	{ if(counter1==0){
+	{ if(resultFrames==0){
 
 	butttons.SetActive(false);
 		btn.SetActive(false);
-	counter1=1;
+	resultFrames=1;
 		isfail=true;
-        if (ab == 1 && interstitialobj != null)
+        if (adStage == 1 && interstitialobj != null)
         {
             interstitialobj.showInterstitial();
-            ab = 2;
+            adStage = 2;
         }
       }
 		}
 	public void isfinish()
 	{
-		if(counter1==0)
+		if(resultFrames==0)
 		{
 		// Level10 never updates "opl". Elsewhere the highest build index wins: finishing index 4
 		// with opl at 2 saves 4, and replaying 3 then leaves 4.
@@ -115,12 +115,12 @@ public class GAMEStates : MonoBehaviour {
 					PlayerPrefs.SetInt ("opl", Application.loadedLevel);
 			}
                             }
-			counter1 = 1;
-			iscom = true;
-			if (ab == 1 && interstitialobj != null)
+			resultFrames = 1;
+			iscomplete = true;
+			if (adStage == 1 && interstitialobj != null)
 			{
 				interstitialobj.showInterstitial();
-				ab = 2;
+				adStage = 2;
 			}
 			butttons.SetActive (false);
 			btn.SetActive (false);
