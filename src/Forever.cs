@@ -1,15 +1,15 @@
 using UnityEngine;
 
 public class Forever : MonoBehaviour {
-	 public static Forever newf;
+	 public static Forever instance;
 
 	// Use this for initialization
 	void Awake () {
 		// Keeps one instance across scene loads; later copies destroy themselves.
-		if (newf) { 
+		if (instance) { 
 			Destroy (gameObject);
 				} else {
-				newf = this;
+				instance = this;
 				DontDestroyOnLoad (transform.gameObject);
 				}
 	
