@@ -12,8 +12,8 @@ public class Utils {
 
 	public static float getY(float valY){
 
-		float widthPercent = (valY/480)*100;
-		return (widthPercent/100)*Screen.height;
+		float heightPercent = (valY/480)*100;
+		return (heightPercent/100)*Screen.height;
 
 	}
 
@@ -23,8 +23,8 @@ public class Utils {
 	}
 
 	public static float percY(float valY){
-		float widthPercent = (valY/480)*100;
-		return (widthPercent/100)*Screen.height;
+		float heightPercent = (valY/480)*100;
+		return (heightPercent/100)*Screen.height;
 	}
 
 	public bool isBackKeyPressed(){
