@@ -21,7 +21,7 @@ public Animation anim;
 	void OnCollisionEnter(Collision col){
 		if(col.collider.tag=="Enemy"){
 
-			GameObject gm=Instantiate(blood, transform.position,transform.rotation)as GameObject;
+			Instantiate(blood, transform.position,transform.rotation);
 
 			anim.Play("2LegsClawsAttackL");
 				
